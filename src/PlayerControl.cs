@@ -52,21 +52,6 @@ public class PlayerControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-	    // This Escape handler toggles timeScale too, alongside CameraRestrict, so both act on one
-	    // key press.
-	    if(Input.GetKeyDown(KeyCode.Escape))
-	    {
-	        if(Time.timeScale==1)
-	        {
-	          Time.timeScale=0f;
-	        }
-	        else
-	        {
-	          Time.timeScale=1;
-	        }
-	    }
-
-
        // Braking locks wheel rotation through fixedAngle; the on-screen flag is consumed each
        // frame, so it holds only while re-set.
        if(Input.GetKey(KeyCode.Space) || guicontrol.breaks)

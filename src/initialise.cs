@@ -2,7 +2,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Startup script; it has no members yet.
+/// Startup script: opens the main menu.
 /// </summary>
 public class initialise : MonoBehaviour {
+
+	void Start () {
+		SceneManager.LoadScene("mainmenu");
+	}
 }

@@ -36,6 +36,9 @@ public class scoreGUI : MonoBehaviour {
 
 	void OnGUI(){
 		if (gameover) {
+			// Pauses the game on each GUI pass while the panel is up, before Home or Restart set
+			// time going again.
+			Time.timeScale = 0; 
 			GUI.Box (new Rect (Screen.width * 0.225f , Screen.height * 0.2f , Screen.width * 0.55f , Screen.height * 0.45f), "", bg);
 			GUI.Label(new Rect(Screen.width * 0.3f , Screen.height * 0.3f , Screen.width * 0.2f , Screen.height * 0.2f) , "SCORE : " , gmscore);
 			GUI.Label(new Rect(Screen.width * 0.555f , Screen.height * 0.3f , Screen.width * 0.2f , Screen.height * 0.2f) , "" + score , gmscore);
@@ -101,8 +104,6 @@ public class scoreGUI : MonoBehaviour {
 			}	
 			
 			
-			// Pauses the game on each GUI pass while the panel is up.
-			Time.timeScale = 0; 
 		}
 		GUI.Box (new Rect (Screen.width * 0.92f , Screen.height * 0.02f , Screen.width * 0.06f , Screen.width * 0.06f), "", coingui);
 		GUI.Label(new Rect(Screen.width * 0.73f , Screen.height * 0.07f , Screen.width * 0.18f , Screen.width * 0.01f) , "" + score , scoregui);
