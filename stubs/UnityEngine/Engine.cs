@@ -209,7 +209,7 @@ public static class Engine {
 	/// point at the copies. The copy is at the scene's root, moved with its children to position.
 	/// </summary>
 	internal static Object Copy(Object original, Vector3 position, Quaternion rotation) {
-		var root = original as GameObject ?? ((Component)original).gameObject;
+		var root = (GameObject)original;
 		var map = new Dictionary<Object, Object>();
 		var tree = Objects.Where(o => Under(o, root)).ToList();
 		foreach (var o in tree) {
@@ -226,7 +226,7 @@ public static class Engine {
 		top.transform.parent = null;
 		top.transform.rotation = rotation;
 		Wake(top);
-		return map[original];
+		return top;
 	}
 
 	static void CopyFields(Object from, Object to, Dictionary<Object, Object> map) {
