@@ -10,22 +10,15 @@ public static class Host {
 
 	public static void Main(string[] args) {
 		Scenes.Register();
-		string line;
-		try {
-			Open(args.Length > 0 ? args[0] : "initialise");
-		}
-		catch (Exception e) {
-			Console.WriteLine("error: " + e.Message);
-			return;
-		}
-		while (!Engine.Quit && (line = Console.ReadLine()) != null) {
+		string line = "scene " + (args.Length > 0 ? args[0] : "initialise");
+		do {
 			try {
 				Command(line);
 			}
 			catch (Exception e) {
 				Console.WriteLine("error: " + e.Message);
 			}
-		}
+		} while (!Engine.Quit && (line = Console.ReadLine()) != null);
 	}
 
 	/// <summary>Loads the scene as a developer starts one.</summary>
