@@ -67,6 +67,7 @@ public class CameraRestrict : MonoBehaviour
                 }
                 else
                 {
+                    rec.SetActive(true);
                     Time.timeScale = 1;
                 }
             }

@@ -111,15 +111,16 @@ public class garageGUI : MonoBehaviour {
 		
 		if(locked){
 			GUI.Box(new Rect(Screen.width*0.35f,Screen.height*0.28f,Screen.width*0.35f,Screen.height*0.15f),string.Empty,lockedgui);
-			// OnGUI runs several times per frame, so this queues another popupcheck on every call
-			// while the message shows; the first one to fire clears it about 2 s after it
-			// appeared.
-			Invoke("popupcheck",2f);
+			// OnGUI runs several times per frame, so popupcheck is queued only when none is pending;
+			// leftover calls would close a popup opened after the message.
+			if(!IsInvoking("popupcheck"))
+				Invoke("popupcheck",2f);
 		}
 
 		if(unlocked){
 			GUI.Box(new Rect(Screen.width*0.35f,Screen.height*0.28f,Screen.width*0.35f,Screen.height*0.15f),string.Empty,unlockedgui);
-			Invoke("popupcheck",2f);
+			if(!IsInvoking("popupcheck"))
+				Invoke("popupcheck",2f);
 		}
 
 		if(popup){

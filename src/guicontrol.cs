@@ -19,19 +19,21 @@ public class guicontrol : MonoBehaviour {
 	void Update () {
 		if(Input.touchCount>0)
 		{
+			// Cleared each frame with touches, so a finger that slides off the button lets go.
+			reset=false;
 			for(int i=0;i < Input.touchCount;i++)
 			{
 				// While paused (videoflag), driving input is ignored, but the pause toggle below
 				// is still checked.
 				if(!videoflag){
 				// Accelerate is held only while a finger rests still on the button; moving the
-				// finger releases it. Each touch overwrites right, so with several fingers the
-				// last one decides.
+				// finger releases it. Only the first touch clears right, so any finger held on
+				// the button holds it.
 				if(Input.GetTouch(i).phase == TouchPhase.Stationary && race_normal.HitTest(Input.GetTouch(i).position))
 				{
 					right=true;
 				}
-				else
+				else if(i==0)
 				{
 					right=false;
 				}
@@ -78,7 +80,7 @@ public class guicontrol : MonoBehaviour {
 				{
 					left=true;
 				}
-				else
+				else if(i==0)
 				{
 					left=false;
 				}

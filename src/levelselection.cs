@@ -143,16 +143,18 @@ public class levelselection : MonoBehaviour {
 		GUI.Box(new Rect(Screen.width * 0.88f , Screen.height * 0.04f , Screen.width * 0.08f , Screen.width * 0.08f) , "", coinstyle);
 
 		GUI.Label(new Rect(Screen.width * 0.66f , Screen.height * 0.025f , Screen.width * 0.22f , Screen.height * 0.15f) ,PlayerPrefs.GetInt("coins")+" ", coinscount);
-		// OnGUI runs several times per frame, so Invoke is queued again on each pass; the notice
-		// ends about two seconds after the first queued call fires.
+		// OnGUI runs several times per frame, so Invoke is queued only when no popupcheck is
+		// pending; the notice ends two seconds after it appeared.
 		if (locked) {
 			GUI.Box (new Rect (Screen.width * 0.34f, Screen.height * 0.28f, Screen.width * 0.35f, Screen.height * 0.15f), "", lockedgui);
-			Invoke ("popupcheck", 2.0f);
+			if (!IsInvoking ("popupcheck"))
+				Invoke ("popupcheck", 2.0f);
 			
 		}
 		if (unlocked) {
 			GUI.Box (new Rect (Screen.width * 0.34f, Screen.height * 0.28f, Screen.width * 0.35f, Screen.height * 0.15f), "", unlockedgui);
-			Invoke ("popupcheck", 2.0f);
+			if (!IsInvoking ("popupcheck"))
+				Invoke ("popupcheck", 2.0f);
 		}
 
 		if (popup) {

@@ -100,6 +100,10 @@ public class MonoBehaviour : Behaviour {
 	public void Invoke(string methodName, float time) {
 		invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
 	}
+
+	public bool IsInvoking(string methodName) {
+		return invokes.Any(i => i.Key == methodName);
+	}
 }
 
 /// <summary>
