@@ -101,12 +101,10 @@ public class garageGUI : MonoBehaviour {
 
 	
 	void OnGUI(){
-		long k=0;
 
-		// Reads the coin count on every GUI event so a purchase shows at once.
-		k=PlayerPrefs.GetInt("coins");
 		GUI.Box(new Rect(Screen.width*0.88f,Screen.height*0.04f,Screen.width*0.08f,Screen.width*0.08f),string.Empty,coinstyle);
-		GUI.Label(new Rect(Screen.width*0.66f,Screen.height*0.025f,Screen.width*0.22f,Screen.height*0.15f),k+" ",coinscount);
+		// Reads the coin count on every GUI event so a purchase shows at once.
+		GUI.Label(new Rect(Screen.width*0.66f,Screen.height*0.025f,Screen.width*0.22f,Screen.height*0.15f),PlayerPrefs.GetInt("coins")+" ",coinscount);
 
 		
 		if(locked){

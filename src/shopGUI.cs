@@ -37,8 +37,6 @@ public class shopGUI : MonoBehaviour {
 
 	void OnGUI(){
 
-		// Read into a long only for display; the stored value is an int.
-		long coins = PlayerPrefs.GetInt ("coins");
 		GUI.Box (new Rect (0, 0, Screen.width, Screen.height), "", bg);
 
 		if (GUI.Button (new Rect (Screen.width * 0.05f , Screen.height * 0.05f , Screen.width * 0.2f , Screen.height * 0.12f), "", back)) {
@@ -48,7 +46,7 @@ public class shopGUI : MonoBehaviour {
 
 		GUI.Box (new Rect (Screen.width * 0.4f , Screen.height * 0.05f , Screen.width * 0.2f , Screen.height * 0.12f), "", shop);
 
-		GUI.Label (new Rect (Screen.width * 0.72f , Screen.height * 0.02f , Screen.width * 0.2f , Screen.height * 0.15f) ,coins+" ",coinscount);
+		GUI.Label (new Rect (Screen.width * 0.72f , Screen.height * 0.02f , Screen.width * 0.2f , Screen.height * 0.15f) ,PlayerPrefs.GetInt ("coins")+" ",coinscount);
 		
 		GUI.Box (new Rect (Screen.width * 0.92f , Screen.height * 0.055f , Screen.width * 0.06f , Screen.width * 0.06f), "", coinstyle);
 
