@@ -76,15 +76,15 @@ public class CameraRestrict : MonoBehaviour
             {
                 // timeScale must be 1 before leaving, or the next scene would load frozen.
                 Time.timeScale=1;
-                // Random.Range with ints excludes 10, so f is 0..9: 0-3 (40%) StartApp, 4-6 (30%)
+                // Random.Range with ints excludes 10, so ad is 0..9: 0-3 (40%) StartApp, 4-6 (30%)
                 // Unity Ads, 7-9 (30%) Chartboost.
-                int f=Random.Range(0,10);
-                if(f<4)
+                int ad=Random.Range(0,10);
+                if(ad<4)
                 {
                     StartAppWrapper.showAd();
                     StartAppWrapper.loadAd();
                 }
-                else if(f<7)
+                else if(ad<7)
                 {
                     // Falls back to StartApp when Unity Ads cannot show.
                     if (Advertisement.isSupported && Advertisement.isReady())

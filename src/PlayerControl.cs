@@ -47,7 +47,7 @@ public class PlayerControl : MonoBehaviour {
 
 
     long count;
-    GameObject g;
+    GameObject obstacle;
 	
 	// Update is called once per frame
 	void Update () {
@@ -157,17 +157,17 @@ public class PlayerControl : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D col)
     {
         if(col.gameObject.tag=="obstacle"){
-           // Obstacle removal is delayed 0.15 s; only the latest obstacle is kept in g, so a
+           // Obstacle removal is delayed 0.15 s; only the latest obstacle is kept, so a
            // second hit within that time replaces the first.
            Invoke("fun",0.15f);
-       g=col.gameObject;
+       obstacle=col.gameObject;
         }
 
     }
 
     void fun()
     {
-        Destroy(g);
+        Destroy(obstacle);
     }
     void getspeed()
     {

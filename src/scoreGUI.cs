@@ -53,12 +53,12 @@ public class scoreGUI : MonoBehaviour {
 				// Range(0,10) returns 0 to 9: 0 to 3 show a StartApp ad (40%), 4 to 6 a Unity ad
 				// (30%), 7 to 9 Chartboost (30%). Each branch falls back to StartApp when its
 				// network is not ready, then loads the next StartApp ad.
-				int x = UnityEngine.Random.Range(0,10);
-				if(x<4){
+				int ad = UnityEngine.Random.Range(0,10);
+				if(ad<4){
 					StartApp.StartAppWrapper.showAd();
 					StartApp.StartAppWrapper.loadAd();
 				}
-				else if(x<7){
+				else if(ad<7){
 					if (Advertisement.isSupported) {
 						if (Advertisement.isReady ()) {
 							var options = new ShowOptions ();
