@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class BGInstantiate : MonoBehaviour
 {
-    private Vector3 temp;
+    private Vector3 lastspawn;
     public GameObject bg;
     private Transform car;
     public float x;
 
     void Start()
     {
-        temp = new Vector3(0.0f, 0.0f, 0.0f);
-        Instantiate(bg, temp, Quaternion.identity);
+        lastspawn = new Vector3(0.0f, 0.0f, 0.0f);
+        Instantiate(bg, lastspawn, Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -19,11 +19,11 @@ public class BGInstantiate : MonoBehaviour
     {
         // Looks the car up by tag every frame; a scene without a "car" tagged object throws here.
         car=GameObject.FindGameObjectWithTag("car").GetComponent<Transform>();
-        if (car.position.x >= temp.x )
+        if (car.position.x >= lastspawn.x )
         {
             // Each new background is placed x units after the last, e.g. x=50 gives 0, 50, 100.
-            temp = new Vector3(temp.x + x, 0.0f, 0.0f);
-            Instantiate(bg, temp, Quaternion.identity);
+            lastspawn = new Vector3(lastspawn.x + x, 0.0f, 0.0f);
+            Instantiate(bg, lastspawn, Quaternion.identity);
         }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TrackInstantiate : MonoBehaviour
 {
-    private Vector3 temp;
+    private Vector3 lastspawn;
     public GameObject[] tracks;
     private Transform car;
 
@@ -13,9 +13,9 @@ public class TrackInstantiate : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        temp = new Vector3(0.0f, 0.0f, 0.0f);
+        lastspawn = new Vector3(0.0f, 0.0f, 0.0f);
         // The first segment is always tracks[2], so the array needs at least three entries.
-        Instantiate(tracks[2], temp, Quaternion.identity);
+        Instantiate(tracks[2], lastspawn, Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -25,10 +25,10 @@ public class TrackInstantiate : MonoBehaviour
         car=GameObject.FindGameObjectWithTag("car").GetComponent<Transform>();
         // Next segment spawns once the car is 10 units past the last start; segments are 61.4
         // units apart.
-        if (car.position.x >= temp.x +10 )
+        if (car.position.x >= lastspawn.x +10 )
         {
-            temp = new Vector3(temp.x + 61.4f, 0.0f, 0.0f);
-            Instantiate(tracks[Random.Range(0,tracks.Length)], temp, Quaternion.identity);
+            lastspawn = new Vector3(lastspawn.x + 61.4f, 0.0f, 0.0f);
+            Instantiate(tracks[Random.Range(0,tracks.Length)], lastspawn, Quaternion.identity);
         }
     }
 }
